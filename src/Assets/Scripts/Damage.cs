@@ -1,0 +1,1 @@
+public enum DamageType { Normal, AntiShield, ArmourPiercing }

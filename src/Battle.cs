@@ -1,0 +1,10 @@
+public class Battle
+{
+	public int numberOfPlayerships;
+	public int numberOfSmallEnemies;
+	public int numberOfLargeEnemies;
+	
+	public Battle ()
+	{
+	}
+}
