@@ -3,7 +3,7 @@ using UnityEngine;
 public class BasicAnimation : MonoBehaviour {
 
     SpriteRenderer sr;
-    private Sprite[] Frames;
+    public Sprite[] Frames;
     public float AnimationsPerSecond = 2.0f;
 
 	// Use this for initialization

@@ -20,7 +20,7 @@ public class SingleAnimation : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        currentTime += Time.deltaTime;
+        currentTime += Time.deltaTime * 1000;
 
         if (currentTime > AnimationsInMiliseconds)
         {
