@@ -129,10 +129,10 @@ namespace UnityEngine
 					break;
 				case "show":
 					GUI.drawn.ForEach(Print);
-					foreach (Renderer r in Object.FindObjectsOfType(typeof(Renderer)))
+					foreach (GameObject g in GameObject.scene.Where(g => g.GetComponent<Renderer>() != null))
 					{
-						Vector3 p = Camera.main.WorldToScreenPoint(r.transform.position);
-						Print(string.Format("object {0} {1} {2}", r.name, Math.Round(p.x), Math.Round(p.y)));
+						Vector3 p = Camera.main.WorldToScreenPoint(g.transform.position);
+						Print(string.Format("object {0} {1} {2}", g.name, Math.Round(p.x), Math.Round(p.y)));
 					}
 					break;
 				default:
