@@ -102,11 +102,6 @@ public static class Program
 		Shield(player, 30f, 3f);
 		player.MainWeapon = new[] { Gun(player, laser, 300f, 5f, DamageType.Normal) };
 		player.SecondaryWeapon = new[] { Gun(player, missile, 30f, 20f, DamageType.ArmourPiercing), Gun(player, missile, 30f, 10f, DamageType.AntiShield) };
-		foreach (Weapon missiles in player.SecondaryWeapon)
-		{
-			missiles.MaxAmmo = 5;
-			missiles.AmmoRegenerationPerMinute = 600f;
-		}
 		UnityEngine.Object.Instantiate(player.gameObject).name = "Player";
 
 		var battle = new GameObject("BattleControl").AddComponent<BattleControl>();

@@ -16,9 +16,12 @@ public abstract class Game
 
 	protected static PlanetController Map { get { return PlanetController.CurrentController; } }
 
-	protected static string Play(string commands)
+	// Plays the commands; what first does before them is heard too.
+	protected static string Play(string commands, System.Action first = null)
 	{
 		var output = new StringWriter();
+		Application.Run(new StringReader(""), output);
+		first?.Invoke();
 		Application.Run(new StringReader(commands), output);
 		return output.ToString();
 	}
@@ -70,7 +73,8 @@ public abstract class Game
 		ship.SendMessage("TakeDamage", new Damage(1000, DamageType.ArmourPiercing));
 	}
 
-	// Plays the battle as a player: aims at the nearest enemy, fires and closes in, until level 0 is loaded again.
+	// Plays the battle as a player: aims at the nearest enemy, fires and closes in, until level 0 is loaded again
+	// and its first frame has run.
 	protected static string Fight()
 	{
 		string output = "";
@@ -91,6 +95,6 @@ public abstract class Game
 				commands += (toward && d.magnitude > 3 ? "hold " : "release ") + key + "\n";
 			output += Play(commands + "frames 10");
 		}
-		return output;
+		return output + Play("frames");
 	}
 }

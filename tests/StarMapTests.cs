@@ -179,8 +179,7 @@ public class StarMapTests : Game
 		Assert.Contains("button Music off\nbutton Sound off", off);
 		Select(Enemy);
 		string battle = Play("click Attack\nframes 2\nhold mouse0\nframes 30");
-		Kill(Ships(BaseBehaviour.EnemyLayer)[0]);
-		battle += Play("frames");
+		battle += Play("frames", () => Kill(Ships(BaseBehaviour.EnemyLayer)[0]));
 		Assert.DoesNotContain("play ", battle);
 	}
 
