@@ -156,18 +156,19 @@ public class BattleTests : Game
 	}
 
 	[Fact]
-	public void ABattleIsLostByStandingStill()
+	public void ABattleLostByStandingStillLeavesTheSurvivingEnemiesOnThePlanet()
 	{
 		NewGame();
 		Map.PlayerNumberOfShips = 0;
 		Planet target = Enemy;
-		int enemies = target.SmallShips + target.LargeShips;
+		int small = target.SmallShips, large = target.LargeShips;
 		Select(target);
-		string output = Play("click Attack");
+		string output = Play("click Attack\nframes 2");
+		Kill(First("Fighter"));
 		for (int i = 0; i < 60 && !output.Contains("Loaded level 0"); i++)
 			output += Play("frames 100");
 		Assert.Contains("Loaded level 0", output + Play("frames"));
-		Assert.Equal(new[] { 0, enemies, 0 }, new[] { target.owner, target.SmallShips + target.LargeShips, Map.PlayerNumberOfShips });
+		Assert.Equal(new[] { 0, small - 1, large, 0 }, new[] { target.owner, target.SmallShips, target.LargeShips, Map.PlayerNumberOfShips });
 	}
 
 	[Fact]

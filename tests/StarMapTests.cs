@@ -279,15 +279,4 @@ public class StarMapTests : Game
 			p.Connected = true;
 		Assert.Contains("Actions: 4", Play("click END TURN\nframes\nshow"));
 	}
-
-	[Fact]
-	public void ALostBattleLeavesTheSurvivingEnemiesOnThePlanet()
-	{
-		Planet lost = Attack();
-		int small = lost.SmallShips, large = lost.LargeShips;
-		Kill(Ships(BaseBehaviour.EnemyLayer).First(s => s.name.StartsWith("Fighter")));
-		Kill(Player.gameObject);
-		Assert.Contains("Loaded level 0", Play("frames 3"));
-		Assert.Equal(new[] { 0, small - 1, large, 2 }, new[] { lost.owner, lost.SmallShips, lost.LargeShips, Map.PlayerNumberOfShips });
-	}
 }
