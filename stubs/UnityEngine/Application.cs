@@ -44,7 +44,7 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			Time.timeSinceLevelLoad += Time.deltaTime;
-			for (var due = Scripts().Where(s => !s.started).ToList(); due.Count > 0; due = Scripts().Where(s => !s.started).ToList())
+			for (List<MonoBehaviour> due; (due = Scripts().FindAll(s => !s.started)).Count > 0;)
 				foreach (MonoBehaviour script in due)
 				{
 					script.started = true;
