@@ -117,13 +117,17 @@ public class BattleTests : Game
 		Play("click Attack\nframes 2");
 		Assert.All(Ships(BaseBehaviour.EnemyLayer), e => Assert.Equal(2.1f, e.GetComponent<SmallShip>().Engine.Speed));
 		SmallAI fighter = First("Fighter").GetComponent<SmallAI>();
-		GameObject nearest = Ships(BaseBehaviour.PlayerLayer).OrderBy(s => Vector3.Distance(s.transform.position, fighter.transform.position)).First();
-		float distance = Vector3.Distance(nearest.transform.position, fighter.transform.position);
+		System.Func<float> closest = () => Ships(BaseBehaviour.PlayerLayer).Min(s => Vector3.Distance(s.transform.position, fighter.transform.position));
+		float distance = closest();
 		Play("frames 10");
+		Assert.True(closest() < distance);
+		GameObject nearest = Ships(BaseBehaviour.PlayerLayer).First(s => Vector3.Distance(s.transform.position, fighter.transform.position) == closest());
 		Assert.Equal(nearest, fighter.Target);
-		Assert.True(Vector3.Distance(nearest.transform.position, fighter.transform.position) < distance);
 		Assert.True(Vector3.Dot(Heading(fighter), (nearest.transform.position - fighter.transform.position).normalized) > 0.99f);
 
+		foreach (GameObject ally in Ships(BaseBehaviour.PlayerLayer).Where(s => s.tag != "Player").ToArray())
+			Kill(ally);
+		Play("frames");
 		GameObject other = Ships(BaseBehaviour.EnemyLayer).First(s => s != fighter.gameObject);
 		Vector3 player = Player.transform.position;
 		fighter.transform.position = player + new Vector3(1f, 0.2f, 0);
@@ -256,6 +260,8 @@ public class BattleTests : Game
 			Kill(ally);
 		Play("frames 100");
 		GameObject fighter = First("Fighter"), cruiser = First("Cruiser");
+		fighter.transform.position = Player.transform.position + new Vector3(0, -4, 0);
+		cruiser.transform.position = Player.transform.position + new Vector3(4, -4, 0);
 		Bullet missile = Shoot(Player.SecondaryWeapon[1], fighter.transform.position), laser = Shoot(Player.MainWeapon[0], cruiser.transform.position);
 		Play("frames");
 		Assert.Equal(2f, fighter.GetComponent<Health>().CurrentHealth);
