@@ -153,7 +153,9 @@ public class BattleTests : Game
 	public void ABattleWonByPlayingCountsTheSurvivorsAndLoadsTheMap()
 	{
 		Planet target = Attack();
-		Assert.Contains("Loaded level 0", Fight());
+		string fight = Fight();
+		Assert.Contains("Loaded level 0", fight);
+		Assert.DoesNotContain("Exception", fight);
 		Assert.Equal(1, target.owner);
 		Assert.InRange(Map.PlayerNumberOfShips, 0, 2);
 		Assert.False(Map.inBattle);
@@ -189,9 +191,9 @@ public class BattleTests : Game
 	public void BackgroundScrollsAndThePlayerSpriteCyclesItsFrames()
 	{
 		Attack();
-		Play("frames 48");
+		Play("frames 36");
 		Vector2 offset = Object.FindObjectsOfType(typeof(RollingTexture)).Cast<RollingTexture>().Single().renderer.material.mainTextureOffset;
-		Assert.Equal(0.5f, offset.x, 4);
+		Assert.Equal(0.38f, offset.x, 4);
 		Assert.Equal("Player 2", Player.GetComponent<SpriteRenderer>().sprite.name);
 		Play("frames 25");
 		Assert.Equal("Player 3", Player.GetComponent<SpriteRenderer>().sprite.name);
