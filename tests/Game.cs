@@ -81,14 +81,13 @@ public abstract class Game
 		for (int frame = 0; frame < 10000 && !output.Contains("Loaded level 0"); frame += 10)
 		{
 			GameObject me = GameObject.FindGameObjectWithTag("Player");
-			GameObject target = Ships(BaseBehaviour.EnemyLayer).FirstOrDefault();
-			if (me == null || target == null)
+			if (me == null || Ships(BaseBehaviour.EnemyLayer).Count == 0)
 			{
 				output += Play("frames");
 				continue;
 			}
 			Vector3 player = me.transform.position;
-			target = Ships(BaseBehaviour.EnemyLayer).OrderBy(e => Vector3.Distance(e.transform.position, player)).First();
+			GameObject target = Ships(BaseBehaviour.EnemyLayer).OrderBy(e => Vector3.Distance(e.transform.position, player)).First();
 			Vector3 d = target.transform.position - player;
 			string commands = "mouse " + ScreenPoint(target.transform.position) + "\nhold mouse0\n";
 			foreach (var (key, toward) in new[] { ("D", d.x > 1), ("A", d.x < -1), ("W", d.y > 1), ("S", d.y < -1) })
