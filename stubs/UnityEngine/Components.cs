@@ -75,16 +75,16 @@ namespace UnityEngine
 		// Moves every body by its velocity, then tells both sides of each new contact.
 		internal static void Step()
 		{
-			var bodies = Object.FindObjectsOfType(typeof(Rigidbody2D)).Select(b => ((Rigidbody2D)b).gameObject).ToArray();
-			foreach (GameObject g in bodies)
+			var bodies = (Rigidbody2D[])Object.FindObjectsOfType(typeof(Rigidbody2D));
+			foreach (Rigidbody2D body in bodies)
 			{
-				g.transform.position += (Vector3)g.rigidbody2D.velocity * Time.deltaTime;
-				g.transform.rotation *= Quaternion.Euler(0, 0, g.rigidbody2D.angularVelocity * Time.deltaTime);
+				body.transform.position += (Vector3)body.velocity * Time.deltaTime;
+				body.transform.rotation *= Quaternion.Euler(0, 0, body.angularVelocity * Time.deltaTime);
 			}
 			for (int i = 0; i < bodies.Length; i++)
 				for (int j = i + 1; j < bodies.Length; j++)
 				{
-					GameObject a = bodies[i], b = bodies[j];
+					GameObject a = bodies[i].gameObject, b = bodies[j].gameObject;
 					var pair = (a.GetInstanceID(), b.GetInstanceID());
 					if (ignored[a.layer, b.layer] || Vector3.Distance(a.transform.position, b.transform.position) >= ContactDistance)
 						touching.Remove(pair);
