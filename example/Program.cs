@@ -159,7 +159,7 @@ public static class Program
 	{
 		var gun = Part<Weapon>(ship, bullet.name + " gun");
 		gun.BulletSpawned = bullet;
-		gun.ShotsPerMinute = shotsPerMinute;
+		gun.ShotsPerMinute = gun.AmmoRegenerationPerMinute = shotsPerMinute;
 		gun.Damage = damage;
 		gun.DamageType = type;
 		gun.AudioOnFire = new[] { Art<AudioClip>(bullet.name) };

@@ -73,6 +73,7 @@ public class BattleTests : Game
 		Assert.True(missile != null);
 		Play("frames 2");
 		Assert.True(missile == null);
+		Assert.Equal(0.51f, missiles[0].CurrentAmmo, 3);
 		Assert.Contains(Object.FindObjectsOfType(typeof(SingleAnimation)), e => e.name == "Explosion(Clone)");
 	}
 
@@ -132,9 +133,14 @@ public class BattleTests : Game
 		Vector3 player = Player.transform.position;
 		fighter.transform.position = player + new Vector3(1f, 0.2f, 0);
 		other.transform.position = player + new Vector3(1f, -0.3f, 0);
+		Assert.Contains(other, BaseBehaviour.GetObjectsOnLayerWithRange(BaseBehaviour.EnemyLayer, fighter.transform.position, 0.3f));
 		string fired = Play("frames");
 		Assert.True(fighter.rigidbody2D.velocity.y > 0);
 		Assert.True(other.rigidbody2D.velocity.y < 0);
+		other.transform.position = fighter.transform.position + new Vector3(0, -0.5f, 0);
+		fighter.rigidbody2D.velocity = other.rigidbody2D.velocity = Vector2.zero;
+		Play("frames");
+		Assert.True(fighter.rigidbody2D.velocity.y > 0 && other.rigidbody2D.velocity.y < 0);
 		Assert.Contains("play Plasma", fired + Play("frames 50"));
 	}
 
@@ -232,10 +238,14 @@ public class BattleTests : Game
 		armour.HandleDamage(new Damage(19.5f, DamageType.Normal));
 		Assert.Equal(1, armour.NumberOfLayers);
 		Assert.Equal(20f, armour.CurrentArmour);
-		Assert.Equal(10f, armour.HandleDamage(new Damage(30, DamageType.ArmourPiercing)).Amount);
+		Assert.Equal(0, armour.HandleDamage(new Damage(5, DamageType.ArmourPiercing)).Amount);
+		Assert.Equal(10f, armour.HandleDamage(new Damage(25, DamageType.ArmourPiercing)).Amount);
 		armour.HandleDamage(new Damage(5, DamageType.Normal));
 		Assert.Equal(0, armour.NumberOfLayers);
 		Assert.Equal(5f, armour.HandleDamage(new Damage(5, DamageType.Normal)).Amount);
+		Armour plated = First("Cruiser").GetComponent<Armour>();
+		plated.HandleDamage(new Damage(30, DamageType.ArmourPiercing));
+		Assert.Equal(5f, plated.HandleDamage(new Damage(5, DamageType.Normal)).Amount);
 	}
 
 	[Fact]

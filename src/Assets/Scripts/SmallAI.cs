@@ -55,7 +55,7 @@ public class SmallAI : MonoBehaviour
         //face target
         ship.Engine.TurnShip(t);
 
-        List<GameObject> ships = BaseBehaviour.GetObjectsOnLayerWithRange(gameObject.layer == 9 ? 9 : 8, gameObject.transform.position, DISTANCE_MAGIC_NUMBER);
+        List<GameObject> ships = BaseBehaviour.GetObjectsOnLayerWithRange(gameObject.layer == 9 ? 9 : 8, gameObject.transform.position, DISTANCE_MAGIC_NUMBER * DISTANCE_MAGIC_NUMBER);
         foreach (GameObject g in ships)
         {
             if (g == gameObject)
@@ -65,12 +65,12 @@ public class SmallAI : MonoBehaviour
 
 
             Vector3 movefromtarget = gameObject.transform.position - g.transform.position;
-            movementdirection += new Vector3(SWARM_MAGIC_NUMBER / (movefromtarget.x), SWARM_MAGIC_NUMBER / (movefromtarget.y), 0);
+            movementdirection += new Vector3(movefromtarget.x == 0 ? 0 : SWARM_MAGIC_NUMBER / (movefromtarget.x), movefromtarget.y == 0 ? 0 : SWARM_MAGIC_NUMBER / (movefromtarget.y), 0);
 
         }
 
         //Swarm with friends
-        ships = BaseBehaviour.GetObjectsOnLayerWithRange(gameObject.layer == 9 ? 9 : 8, gameObject.transform.position, DISTANCE_MAGIC_NUMBER);
+        ships = BaseBehaviour.GetObjectsOnLayerWithRange(gameObject.layer == 9 ? 9 : 8, gameObject.transform.position, DISTANCE_MAGIC_NUMBER * DISTANCE_MAGIC_NUMBER);
         foreach (GameObject g in ships)
         {
             if (g == gameObject)
@@ -80,7 +80,7 @@ public class SmallAI : MonoBehaviour
 
 
             Vector3 movefromtarget = gameObject.transform.position - g.transform.position;
-            movementdirection += new Vector3(SWARM_MAGIC_NUMBER / (movefromtarget.x), SWARM_MAGIC_NUMBER / (movefromtarget.y), 0);
+            movementdirection += new Vector3(movefromtarget.x == 0 ? 0 : SWARM_MAGIC_NUMBER / (movefromtarget.x), movefromtarget.y == 0 ? 0 : SWARM_MAGIC_NUMBER / (movefromtarget.y), 0);
 
         }
 

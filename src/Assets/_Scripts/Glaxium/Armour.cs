@@ -26,7 +26,7 @@ public class Armour : MonoBehaviour {
 
     public Damage HandleDamage(Damage damageValue)
     {
-		if (NumberOfLayers == 0)
+		if (NumberOfLayers <= 0)
 			return damageValue;
 		
         if (damageValue.Type == DamageType.ArmourPiercing)
@@ -58,7 +58,7 @@ public class Armour : MonoBehaviour {
 
         CurrentArmour -= damageValue.Amount;
 
-        float damageLeftOnTotalArmour = CurrentArmour * -1.0f;
+        float damageLeftOnTotalArmour = Mathf.Max(CurrentArmour * -1.0f, 0);
 
         float damageReturned = 0;
 

@@ -29,7 +29,7 @@ public class BaseBehaviour : MonoBehaviour {
         var returnList = new List<GameObject>();
 
         foreach (var o in objects)
-            if (Vector3.Distance(o.transform.position, position) <= maxDistanceSquared)
+            if ((o.transform.position - position).sqrMagnitude <= maxDistanceSquared)
                 returnList.Add(o);
 
         return returnList; 

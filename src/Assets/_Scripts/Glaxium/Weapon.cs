@@ -34,7 +34,7 @@ public class Weapon : MonoBehaviour {
 
         rof = 60 / ShotsPerMinute;
         passedTime = 0;
-        ammoRegen = 60 / AmmoRegenerationPerMinute;
+        ammoRegen = AmmoRegenerationPerMinute / 60;
 
         if (CurrentAmmo <= 0)
         {
