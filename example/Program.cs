@@ -155,6 +155,7 @@ public static class Program
 		return part.AddComponent<T>();
 	}
 
+	// A gun regains ammo as fast as it fires, as the help promises that ammo never runs out.
 	static Weapon Gun(SmallShip ship, Bullet bullet, float shotsPerMinute, float damage, DamageType type)
 	{
 		var gun = Part<Weapon>(ship, bullet.name + " gun");
