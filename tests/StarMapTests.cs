@@ -136,6 +136,12 @@ public class StarMapTests : Game
 		Assert.Null(Map.CurrentBattle);
 		Assert.True(won.owner == 1 && won.SmallShips == 0 && won.LargeShips == 0 && won.Garison == 0);
 		Assert.Equal(1, Map.PlayerNumberOfShips);
+		Object.Instantiate(Object.FindObjectsOfType(typeof(MainGameSpawner)).Cast<MainGameSpawner>().Single().MainGame);
+		Assert.DoesNotContain("window Start", Play("frames 2\nshow"));
+		Assert.Single(Object.FindObjectsOfType(typeof(PlanetController)));
+		Map.CurrentBattle = new Battle { numberOfPlayerships = 1 };
+		Play("frames");
+		Assert.Equal(1, won.Garison);
 	}
 
 	[Fact]

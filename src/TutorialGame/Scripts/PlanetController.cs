@@ -43,7 +43,7 @@ public class PlanetController : MonoBehaviour
 	private bool endTurn = false;						//End turn flag.
 
 	private Planet selectedPlanet = null;				//The currently selected planet.
-	private Planet attackedPlanet = null;				//The attacked planet or the defender planet for that matter.
+	private Planet attackedPlanet = null;				//The attacked planet.
 	private Planet homeWorld = null;					//Home world planet.
 	public int PlayerNumberOfShips = 2;					//Number of ships. Starts with two for some reason or the other.
 	private int numberOfActions = 1;					//Number of actions left.
@@ -64,8 +64,10 @@ public class PlanetController : MonoBehaviour
 	private void Start ()
 	{
 		// First, check if there is an instance if this class.
-		if (CurrentController != null)
-			return;	// But only once
+		if (CurrentController != null) {
+			Destroy (gameObject);	// But only once
+			return;
+		}
 		// Ensure that it doesn't die when we load the next level.
 		DontDestroyOnLoad (gameObject);
 		DontDestroyOnLoad (this);
@@ -211,7 +213,7 @@ public class PlanetController : MonoBehaviour
 	private void ResolveDefence ()
 	{
 		if (CurrentBattle.numberOfPlayerships > 0) {									// The player is still alive, so just transfer ship numbers.
-			attackedPlanet.Garison = CurrentBattle.numberOfPlayerships;					// Note that you can never gain ships, only lose. Zergs! Zergs everywhere! Waah.
+			selectedPlanet.Garison = CurrentBattle.numberOfPlayerships;					// Note that you can never gain ships, only lose. Zergs! Zergs everywhere! Waah.
 		} else {																		// Nope, our forces have been destroyed.
 			selectedPlanet.owner = 0;													// Reset the planet.
 			selectedPlanet.Garison = 0;													// Reset all the ships.
