@@ -26,7 +26,6 @@ public class SmallAI : MonoBehaviour
             return;
         }
 
-        System.Diagnostics.Stopwatch stopwatch = new System.Diagnostics.Stopwatch();
         MoveOrder();
         ShootOrder();
     }
@@ -55,7 +54,7 @@ public class SmallAI : MonoBehaviour
         //face target
         ship.Engine.TurnShip(t);
 
-        List<GameObject> ships = BaseBehaviour.GetObjectsOnLayerWithRange(gameObject.layer == 9 ? 9 : 8, gameObject.transform.position, DISTANCE_MAGIC_NUMBER * DISTANCE_MAGIC_NUMBER);
+        List<GameObject> ships = BaseBehaviour.GetObjectsOnLayerWithRange(gameObject.layer == BaseBehaviour.EnemyLayer ? BaseBehaviour.EnemyLayer : BaseBehaviour.PlayerLayer, gameObject.transform.position, DISTANCE_MAGIC_NUMBER * DISTANCE_MAGIC_NUMBER);
         foreach (GameObject g in ships)
         {
             if (g == gameObject)
@@ -70,7 +69,7 @@ public class SmallAI : MonoBehaviour
         }
 
         //Swarm with friends
-        ships = BaseBehaviour.GetObjectsOnLayerWithRange(gameObject.layer == 9 ? 9 : 8, gameObject.transform.position, DISTANCE_MAGIC_NUMBER * DISTANCE_MAGIC_NUMBER);
+        ships = BaseBehaviour.GetObjectsOnLayerWithRange(gameObject.layer == BaseBehaviour.EnemyLayer ? BaseBehaviour.EnemyLayer : BaseBehaviour.PlayerLayer, gameObject.transform.position, DISTANCE_MAGIC_NUMBER * DISTANCE_MAGIC_NUMBER);
         foreach (GameObject g in ships)
         {
             if (g == gameObject)
@@ -90,7 +89,7 @@ public class SmallAI : MonoBehaviour
     void GetTarget()
     {
 
-        IList<GameObject> ships = BaseBehaviour.GetObjectsFromLayer(gameObject.layer == 9 ? 8 : 9);
+        IList<GameObject> ships = BaseBehaviour.GetObjectsFromLayer(gameObject.layer == BaseBehaviour.EnemyLayer ? BaseBehaviour.PlayerLayer : BaseBehaviour.EnemyLayer);
         float distance = float.MaxValue;
         foreach (GameObject ship in ships)
         {
