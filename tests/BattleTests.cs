@@ -1,4 +1,4 @@
-// The battle (level 1): J13-J22 of shared/JOBS.md, then the rules of shields, armour, hull, weapons, bullets and the AI.
+// The battle (level 1): its jobs, then the rules of shields, armour, hull, weapons, bullets and the AI.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// The star map (level 0): J1-J12 of shared/JOBS.md, then the rules of planets and turns.
+// The star map (level 0): its jobs, then the rules of planets and turns.
 using System.Linq;
 using UnityEngine;
 using Xunit;
